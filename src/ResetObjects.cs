@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Clears every listed score and dialogue asset when the persistence manager announces a new game.
+/// </summary>
+public class ResetObjects : MonoBehaviour
+{
+    public List<ScriptableObjectCreation> scores = new List<ScriptableObjectCreation>();
+    public List<DialogueScriptableObject> dialogues = new List<DialogueScriptableObject>();
+
+    private void Awake()
+    {
+        // Subscribed in Awake and again in OnEnable, while OnDisable removes one subscription at a
+        // time.
+        DataPersistenceManager.newGameEvent += Initialized;
+    }
+
+    private void OnEnable()
+    {
+        DataPersistenceManager.newGameEvent += Initialized;
+    }
+
+    private void OnDisable()
+    {
+        DataPersistenceManager.newGameEvent -= Initialized;
+    }
+
+    //Rests scoreboard and dialogues on a new game
+    private void Initialized()
+    {
+        foreach (ScriptableObjectCreation scores in scores)
+        {
+            scores.score = 0;
+        }
+
+        foreach (DialogueScriptableObject dialogues in dialogues)
+        {
+            dialogues.dialogue = false;
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+/// <summary>
+/// Scene-persistent singleton for the three mixer volumes, kept as linear 0–1 values.
+/// </summary>
+public class SaveAudio : MonoBehaviour, IDataPersistence
+{
+    public static SaveAudio instance;
+    [SerializeField] AudioMixer bgmMixer;
+    [SerializeField] AudioMixer sfxMixer;
+    [SerializeField] AudioMixer clipMixer;
+    [SerializeField] Slider musicSlider;
+    [SerializeField] Slider sfxSlider;
+    [SerializeField] Slider clipSlider;
+    public float bgmValue, sfxValue, clipValue;
+
+    void Awake()
+    {
+        if (instance == null)
+        {
+            instance = this;
+
+            DontDestroyOnLoad(gameObject);
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+
+        // Initialized runs on a new game and resets the stored volumes.
+        DataPersistenceManager.newGameEvent += Initialized;
+    }
+
+    void OnEnable()
+    {
+        DataPersistenceManager.newGameEvent += Initialized;
+    }
+
+    void OnDisable()  
+    {
+        DataPersistenceManager.newGameEvent -= Initialized;
+    }
+
+    //run if there is a file
+    public void LoadData(GameData data)
+    {
+        bgmValue = data.bgmVolume;
+        sfxValue = data.sfxVolume;
+        clipValue = data.clipVolume;
+
+        // Mathf.Log with one argument is the natural log. So 0.5 sets 20·ln 0.5 ≈ -13.9, and 0
+        // gives negative infinity. The parameter names must match the exposed mixer parameters.
+        bgmMixer.SetFloat("BgmVolume", Mathf.Log(data.bgmVolume)*20);
+        sfxMixer.SetFloat("SfxVolume", Mathf.Log(data.sfxVolume)*20);
+        clipMixer.SetFloat("ClipVolume", Mathf.Log(data.clipVolume)*20);
+    }
+
+    //Save to file
+    public void SaveData(ref GameData data)
+    {
+        data.bgmVolume = bgmValue;
+        data.sfxVolume = sfxValue;
+        data.clipVolume = clipValue;
+    }
+
+    //run when new game is starting
+    public void Initialized()
+    {
+        Debug.Log("AUDIO INIT");
+        // Defaults are only stored here. They reach the mixers through the next LoadData.
+        bgmValue = 0.5f;
+        sfxValue = 0.5f;
+        clipValue = 0.5f;
+    }
+}
