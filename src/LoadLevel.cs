@@ -1,0 +1,6 @@
+/// <summary>
+/// The dialogue scene's scene loader; DialogueManager finds it after the last block.
+/// </summary>
+public class LoadLevel : SceneUIManager
+{
+}
