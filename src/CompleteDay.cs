@@ -51,15 +51,15 @@ public class CompleteDay : MonoBehaviour
         {
             complete = true;
             CompleteDayCalculation();
-            UpdateStats();
         }
     }
 
     //Calculates score to check for win or lose state
     public void CompleteDayCalculation()
     {
-        // Must run before totalScore is read below.
+        // Must run before totalScore is read below. The stats grow before a win saves them.
         GameManager.instance.ScoreCalculation(difficulty.value);
+        UpdateStats();
 
         //Win state
         if (GameManager.instance.totalScore >= difficulty.scoreClear)
