@@ -14,5 +14,7 @@ public class InitializeLevel : MonoBehaviour
         gameManager.points = 0;
         gameManager.totalScore = 0;
         gameManager.leftCustomers = 0;
+        gameManager.bread = 0;
+        gameManager.tools = 0;
     }
 }

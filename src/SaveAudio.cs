@@ -50,11 +50,11 @@ public class SaveAudio : MonoBehaviour, IDataPersistence
         sfxValue = data.sfxVolume;
         clipValue = data.clipVolume;
 
-        // Mathf.Log with one argument is the natural log. So 0.5 sets 20·ln 0.5 ≈ -13.9, and 0
-        // gives negative infinity. The parameter names must match the exposed mixer parameters.
-        bgmMixer.SetFloat("BgmVolume", Mathf.Log(data.bgmVolume)*20);
-        sfxMixer.SetFloat("SfxVolume", Mathf.Log(data.sfxVolume)*20);
-        clipMixer.SetFloat("ClipVolume", Mathf.Log(data.clipVolume)*20);
+        // Decibels are 20·log10 of the linear volume, so 0.5 sets about -6 dB, and 0 gives
+        // negative infinity. The parameter names must match the exposed mixer parameters.
+        bgmMixer.SetFloat("BgmVolume", Mathf.Log10(data.bgmVolume)*20);
+        sfxMixer.SetFloat("SfxVolume", Mathf.Log10(data.sfxVolume)*20);
+        clipMixer.SetFloat("ClipVolume", Mathf.Log10(data.clipVolume)*20);
     }
 
     //Save to file

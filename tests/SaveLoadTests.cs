@@ -27,6 +27,8 @@ public class SaveLoadTests
         Assert.Equal(70, Scenes.Scores[7].score);
         Assert.True(Scenes.Dialogues[1].dialogue);
         Assert.Equal(0.5f, SaveAudio.instance.bgmValue);
+        Assert.True(Scenes.Mixers[0].GetFloat("BgmVolume", out float decibels));
+        Assert.Equal(-6.02f, decibels, 0.01f);
         Assert.Equal((1280, 720), (Screen.width, Screen.height));
     }
 
