@@ -63,6 +63,7 @@ namespace UnityEngine
             for (int i = 0; i < count; i++)
             {
                 Time.deltaTime = FrameStep * Time.timeScale;
+                Coroutine[] waiting = coroutines.ToArray();
                 Input.BeginFrame();
                 Each(b =>
                 {
@@ -77,7 +78,8 @@ namespace UnityEngine
                 }
                 Input.MouseMessages();
                 Each(b => Send(b, "Update"));
-                foreach (Coroutine coroutine in coroutines.ToArray())
+                // `yield return null` resumes in the next frame, after Update.
+                foreach (Coroutine coroutine in waiting)
                 {
                     if (coroutine.done || coroutine.owner == null || !coroutine.owner.gameObject.activeInHierarchy) coroutine.done = true;
                     else if (!Run(() => coroutine.routine.MoveNext())) coroutine.done = true;

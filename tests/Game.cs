@@ -30,6 +30,21 @@ static class Game
     /// <summary>Enters a name on the menu, as a new player does.</summary>
     public static void NewPlayer() => Play("wait 0.1", "click PlayButton", "type NameInput Ann", "click OKButton");
 
+    /// <summary>A player whose name and tutorial score are saved.</summary>
+    public static void SavedPlayer()
+    {
+        NewPlayer();
+        Scenes.Scores[0].score = 50;
+        DataPersistenceManager.Instance.SaveGame();
+    }
+
+    /// <summary>A saved player goes from the menu through the level select and the dialogue into the level.</summary>
+    public static void ToLevel()
+    {
+        SavedPlayer();
+        Play("click PlayButton", "click Level1_1", "tap", "tap", "tap", "wait 0.1");
+    }
+
     /// <summary>A new player starts the tutorial and clicks through its panels.</summary>
     public static void Tutorial()
     {
@@ -38,23 +53,36 @@ static class Game
     }
 
     /// <summary>Waits for a bread that a tray ordered and drags it onto that tray.</summary>
-    public static void Serve() => Carry<BreadScript>(bread =>
-        UnityEngine.Object.FindObjectsOfType<CustomerOrderScript>().FirstOrDefault(tray => tray.tag == bread.tag)?.transform);
+    public static CustomerOrderScript Serve() => Carry((bread, tray) => tray.tag == bread.tag);
+
+    /// <summary>Waits for a bread that a tray did not order and drags it onto that tray.</summary>
+    public static CustomerOrderScript Misserve() => Carry((bread, tray) => tray.tag != bread.tag);
 
     /// <summary>Waits for a utensil and drags it into the dishwasher.</summary>
-    public static void Wash() => Carry<UtensilScript>(utensil => GameObject.Find("Dishwasher").transform);
+    public static void Wash()
+    {
+        UtensilScript utensil = Await<UtensilScript>();
+        Drag(utensil, GameObject.Find("Dishwasher").transform.position);
+    }
 
-    static void Carry<T>(Func<T, Transform> target) where T : Component
+    static CustomerOrderScript Carry(Func<BreadScript, CustomerOrderScript, bool> fits)
     {
         for (int i = 0; i < 60; i++, Play("wait 0.5"))
-            foreach (T item in UnityEngine.Object.FindObjectsOfType<T>())
-            {
-                Transform to = target(item);
-                if (to == null) continue;
-                Drag(item, to.position);
-                return;
-            }
-        throw new Xunit.Sdk.XunitException($"no {typeof(T).Name} to carry came out");
+            foreach (BreadScript bread in UnityEngine.Object.FindObjectsOfType<BreadScript>())
+                foreach (CustomerOrderScript tray in UnityEngine.Object.FindObjectsOfType<CustomerOrderScript>().Where(tray => fits(bread, tray)))
+                {
+                    Drag(bread, tray.transform.position);
+                    return tray;
+                }
+        throw new Xunit.Sdk.XunitException("no bread to carry came out");
+    }
+
+    /// <summary>Waits until the oven has put out one of these.</summary>
+    public static T Await<T>() where T : Component
+    {
+        for (int i = 0; i < 60; i++, Play("wait 0.5"))
+            if (UnityEngine.Object.FindObjectOfType<T>() is T item) return item;
+        throw new Xunit.Sdk.XunitException($"no {typeof(T).Name} came out");
     }
 
     public static void Drag(Component item, Vector3 to) =>
