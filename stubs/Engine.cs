@@ -343,8 +343,6 @@ namespace UnityEngine
         /// <summary>The maximum is excluded.</summary>
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive);
 
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
-
         public static Vector2 insideUnitCircle
         {
             get

@@ -86,7 +86,6 @@ namespace UnityEngine
     public struct Resolution
     {
         public int width, height, refreshRate;
-        public override string ToString() => $"{width}x{height} {refreshRate} Hz";
     }
 
     /// <summary>One display with a short list of modes.</summary>

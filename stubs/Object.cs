@@ -167,7 +167,6 @@ namespace UnityEngine
         public Transform parent { get; private set; }
         public Transform root => parent is null ? this : parent.root;
         public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public Vector3 position
         {
