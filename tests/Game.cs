@@ -67,22 +67,24 @@ static class Game
 
     static CustomerOrderScript Carry(Func<BreadScript, CustomerOrderScript, bool> fits)
     {
-        for (int i = 0; i < 60; i++, Play("wait 0.5"))
-            foreach (BreadScript bread in UnityEngine.Object.FindObjectsOfType<BreadScript>())
-                foreach (CustomerOrderScript tray in UnityEngine.Object.FindObjectsOfType<CustomerOrderScript>().Where(tray => fits(bread, tray)))
-                {
-                    Drag(bread, tray.transform.position);
-                    return tray;
-                }
-        throw new Xunit.Sdk.XunitException("no bread to carry came out");
+        (BreadScript bread, CustomerOrderScript tray) = Await(() =>
+            (from bread in UnityEngine.Object.FindObjectsOfType<BreadScript>()
+             from tray in UnityEngine.Object.FindObjectsOfType<CustomerOrderScript>()
+             where fits(bread, tray)
+             select (bread, tray)).FirstOrDefault(), "bread to carry");
+        Drag(bread, tray.transform.position);
+        return tray;
     }
 
     /// <summary>Waits until the oven has put out one of these.</summary>
-    public static T Await<T>() where T : Component
+    public static T Await<T>() where T : Component => Await(() => UnityEngine.Object.FindObjectOfType<T>(), typeof(T).Name);
+
+    /// <summary>Plays on, half a second at a time for up to 30 s, until there is something to find.</summary>
+    static T Await<T>(Func<T> find, string what)
     {
         for (int i = 0; i < 60; i++, Play("wait 0.5"))
-            if (UnityEngine.Object.FindObjectOfType<T>() is T item) return item;
-        throw new Xunit.Sdk.XunitException($"no {typeof(T).Name} came out");
+            if (find() is T found && !found.Equals(default(T))) return found;
+        throw new Xunit.Sdk.XunitException($"no {what} came out");
     }
 
     public static void Drag(Component item, Vector3 to) =>
