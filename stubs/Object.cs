@@ -184,6 +184,9 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 translation) => position += translation;
+
+        /// <summary>A box of this size, times the object's scale, around its position.</summary>
+        internal Bounds Box(Vector2 size) => new Bounds(position, new Vector3(size.x * localScale.x, size.y * localScale.y, 0));
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }

@@ -35,8 +35,7 @@ namespace UnityEngine
     public class SpriteRenderer : Behaviour
     {
         public Sprite sprite;
-        public Bounds bounds => new Bounds(transform.position, sprite == null ? Vector3.zero
-            : new Vector3(sprite.size.x * transform.localScale.x, sprite.size.y * transform.localScale.y, 0));
+        public Bounds bounds => transform.Box(sprite == null ? Vector2.zero : sprite.size);
     }
 
     /// <summary>A box of the given size (times the object's scale) around the object's position.</summary>
@@ -44,7 +43,7 @@ namespace UnityEngine
     {
         public Vector2 size = Vector2.one;
         public bool isTrigger;
-        public Bounds bounds => new Bounds(transform.position, new Vector3(size.x * transform.localScale.x, size.y * transform.localScale.y, 0));
+        public Bounds bounds => transform.Box(size);
     }
 
     public class Collision2D
