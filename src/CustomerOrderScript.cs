@@ -152,6 +152,8 @@ public class CustomerOrderScript : MonoBehaviour
 
             AudioManager.instance.PlayOneShot(leftCustomer);
             Destroy(gameObject);
+            // Destroy waits for the frame's end; no further fixed step may count the customer again.
+            enabled = false;
         }
     }
 }

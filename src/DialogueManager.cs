@@ -48,11 +48,13 @@ public class DialogueManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the sentence queue is cleared here; sprites are appended to whatever is already queued.
+    /// Both queues are cleared, so sprites left over from a longer sprite array don't reach the
+    /// next block.
     /// </summary>
     public void StartDialogue(Dialogue dialogue)
     {
         sentences.Clear();
+        character.Clear();
 
         foreach (string sentence in dialogue.sentences)
         {

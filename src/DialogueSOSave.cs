@@ -48,6 +48,7 @@ public class DialogueSOSave : MonoBehaviour, IDataPersistence
     //Loads the dialogue information from the game
     public void LoadData(GameData data)
     {
+        dialogueCh1.dialogue = data.dialogueChapter1;
         dialogueCh2.dialogue = data.dialogueChapter2;
         dialogueCh3.dialogue = data.dialogueChapter3;
         dialogueCh4.dialogue = data.dialogueChapter4;

@@ -12,13 +12,14 @@ public class ResetObjects : MonoBehaviour
 
     private void Awake()
     {
-        // Subscribed in Awake and again in OnEnable, while OnDisable removes one subscription at a
-        // time.
+        // Subscribed in Awake and again in OnEnable, which removes the earlier one first, so that
+        // OnDisable leaves none.
         DataPersistenceManager.newGameEvent += Initialized;
     }
 
     private void OnEnable()
     {
+        DataPersistenceManager.newGameEvent -= Initialized;
         DataPersistenceManager.newGameEvent += Initialized;
     }
 

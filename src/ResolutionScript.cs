@@ -58,12 +58,12 @@ public class ResolutionScript : MonoBehaviour, IDataPersistence
     {
         // Applied as full screen, the same as a dropdown choice.
         Screen.SetResolution(data.resolution.width, data.resolution.height, true);
+        screenResolution = data.resolution;
     }
     
     public void SaveData(ref GameData data)
     {
-        // Holds only a mode picked in the dropdown this session. Otherwise it is the default
-        // Resolution value.
+        // Holds the mode last picked in the dropdown or loaded.
         data.resolution = screenResolution;
     }
 }

@@ -35,6 +35,8 @@ public class SaveAudio : MonoBehaviour, IDataPersistence
 
     void OnEnable()
     {
+        // Replaces Awake's subscription, so that OnDisable leaves none, also for a destroyed copy.
+        DataPersistenceManager.newGameEvent -= Initialized;
         DataPersistenceManager.newGameEvent += Initialized;
     }
 

@@ -30,6 +30,12 @@ public class SaveLoadTests
         Assert.True(Scenes.Mixers[0].GetFloat("BgmVolume", out float decibels));
         Assert.Equal(-6.02f, decibels, 0.01f);
         Assert.Equal((1280, 720), (Screen.width, Screen.height));
+
+        // A save in a run where no mode was picked keeps the saved one.
+        DataPersistenceManager.Instance.SaveGame();
+        Game.Start(folder);
+        Game.Play("wait 0.1");
+        Assert.Equal((1280, 720), (Screen.width, Screen.height));
     }
 
     [Fact]
