@@ -22,9 +22,9 @@ public class ChapterCompleteCheck : MonoBehaviour
         {
             // A score of zero counts as never played, so a level finished with zero points does
             // not count.
-            foreach (ScriptableObjectCreation scores in chapterScores)
+            foreach (ScriptableObjectCreation levelScore in chapterScores)
             {
-                if (scores.score != 0)
+                if (levelScore.score != 0)
                 {
                     completeLevels++;
                 }

@@ -61,9 +61,9 @@ public class DialogueManager : MonoBehaviour
             sentences.Enqueue(sentence);
         }
 
-        foreach (Sprite sprites in dialogue.sprite)
+        foreach (Sprite sprite in dialogue.sprite)
         {
-            character.Enqueue(sprites);
+            character.Enqueue(sprite);
         }
 
         DisplayNextSentence();
@@ -80,11 +80,11 @@ public class DialogueManager : MonoBehaviour
         string sentence = sentences.Dequeue();
         // Takes a sprite from the queue for each sentence; a null entry shows the mask sprite
         // instead.
-        Sprite characters = character.Dequeue();
+        Sprite sprite = character.Dequeue();
 
-        if(characters != null)
+        if(sprite != null)
         {
-            characterSprite.sprite = characters;
+            characterSprite.sprite = sprite;
         }
         else
         {

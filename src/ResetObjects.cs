@@ -31,14 +31,14 @@ public class ResetObjects : MonoBehaviour
     //Rests scoreboard and dialogues on a new game
     private void Initialized()
     {
-        foreach (ScriptableObjectCreation scores in scores)
+        foreach (ScriptableObjectCreation levelScore in scores)
         {
-            scores.score = 0;
+            levelScore.score = 0;
         }
 
-        foreach (DialogueScriptableObject dialogues in dialogues)
+        foreach (DialogueScriptableObject dialogue in dialogues)
         {
-            dialogues.dialogue = false;
+            dialogue.dialogue = false;
         }
     }
 }

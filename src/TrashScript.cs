@@ -36,7 +36,7 @@ public class TrashScript : MonoBehaviour
     /// <summary>
     /// A trigger contact opens the lid. A solid collision destroys the object that hits it.
     /// </summary>
-    void OnTriggerEnter2D(Collider2D collision) 
+    void OnTriggerEnter2D(Collider2D other) 
     {
         OpenTrash();
     }

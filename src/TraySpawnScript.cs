@@ -25,14 +25,14 @@ public class TraySpawnScript : MonoBehaviour
     {
         if(trayCount < 3)
         {
-            foreach(Transform transform in spawnTransforms)
+            foreach(Transform spawnTransform in spawnTransforms)
             {
                 // Fills every empty slot in one pass. With more than three empty slots the count
                 // can go above 3.
-                if(transform.childCount == 0)
+                if(spawnTransform.childCount == 0)
                 {
-                    GameObject instance = Instantiate(spawnObjects[Random.Range(0, spawnObjects.Count)],transform); 
-                    instance.transform.localPosition = Vector2.zero;
+                    GameObject tray = Instantiate(spawnObjects[Random.Range(0, spawnObjects.Count)],spawnTransform); 
+                    tray.transform.localPosition = Vector2.zero;
                 }
             }
         }

@@ -52,9 +52,9 @@ public class UtensilScript : MonoBehaviour
 
     private Vector3 GetMousePos()
     {
-        var mousePosz = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        mousePosz.z = 0;
-        return mousePosz;
+        var mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        mousePos.z = 0;
+        return mousePos;
     }
 
     void MovetoDishWash()
