@@ -66,11 +66,9 @@ public class BreadScript : MonoBehaviour
     //Moves bread to a customer's tray
     private void MovetoTray()
     {
-        RaycastHit2D hit;
-
         // A zero-direction ray tests only the point under the cursor, limited to the tray layer
         // mask.
-        hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero, Mathf.Infinity, layerMask);
+        RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero, Mathf.Infinity, layerMask);
         // Delivery counts only when the tray's tag equals the bread's tag; otherwise the bread
         // goes back to where the drag began.
         if (hit && hit.transform.gameObject.tag == gameObject.tag)

@@ -32,7 +32,7 @@ public class DialogueManager : MonoBehaviour
 
         // Looks up the text by the object name "DialogueText", replacing any value set in the
         // Inspector.
-        dialoguetext = GameObject.Find("DialogueText").gameObject.GetComponent<TextMeshProUGUI>();
+        dialoguetext = GameObject.Find("DialogueText").GetComponent<TextMeshProUGUI>();
     }
 
     //Left mouse click shows the next sentence

@@ -17,7 +17,6 @@ public class DifficultyScript : MonoBehaviour
         // scoreClear 100 and value 20 give 120.
         value = gameManager.difficultyCurve.Evaluate(difficultyValue);
         scoreClear = (int)gameManager.scoreCurve.Evaluate(difficultyValue);
-        int score = scoreClear +(int)(scoreClear * value /100f);
-        maxScoreClear = score;
+        maxScoreClear = scoreClear +(int)(scoreClear * value /100f);
     }
 }

@@ -45,8 +45,7 @@ public class SpawnScript : MonoBehaviour
         // becomes 4. Without indexChange it would shrink every frame.
         if(difficulty.value > 0 && !indexChange)
         {
-            float percentage = index * (difficulty.value /100);
-            index -= percentage;
+            index -= index * (difficulty.value /100);
             indexChange = true;
 
             

@@ -40,7 +40,7 @@ public class StatTracker :MonoBehaviour, IDataPersistence
 
     public void SaveData(ref GameData data)
     {
-        data.points =(int) instance.points;
+        data.points = instance.points;
         data.totalScore = instance.totalScore;
         data.customers = instance.customers;
         data.bread = instance.bread;

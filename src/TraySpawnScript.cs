@@ -13,9 +13,7 @@ public class TraySpawnScript : MonoBehaviour
     void Update()
     {
         // Counts live orders every frame. Fewer than 3 refills the slots.
-        CustomerOrderScript[] trays = FindObjectsOfType<CustomerOrderScript>();
-        
-        trayCount = trays.Length;
+        trayCount = FindObjectsOfType<CustomerOrderScript>().Length;
 
         SpawnTrays();
     }

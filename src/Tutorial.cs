@@ -14,7 +14,7 @@ public class Tutorial : MonoBehaviour
     void OnEnable()
     {
         index = 0;
-        panels[0].gameObject.SetActive(true);
+        panels[0].SetActive(true);
     }
 
     void Update()
@@ -31,14 +31,14 @@ public class Tutorial : MonoBehaviour
             // if it is set.
             if(index < panels.Count-1)
             {
-                panels[index].gameObject.SetActive(false);
-                panels[index +1].gameObject.SetActive(true);
+                panels[index].SetActive(false);
+                panels[index +1].SetActive(true);
                 index++;
                 
             }
             else
             {
-                panels[index].gameObject.SetActive(false);
+                panels[index].SetActive(false);
                 Time.timeScale = 1;
                 if(uiCanvas != null)
                 {
