@@ -4,7 +4,7 @@ using Xunit;
 
 public class DayTests
 {
-    // J20: a won tutorial day shows its score, keeps it as the best, saves, stops time and adds to the stats.
+    // A won tutorial day shows its score, keeps it as the best, saves, stops time and adds to the stats.
     [Fact]
     public void WonDayKeepsTheScoreAndSaves()
     {
@@ -25,7 +25,7 @@ public class DayTests
         Assert.Equal(score, StatTracker.instance.totalScore);
     }
 
-    // J20: a day under the goal is lost; each customer who left costs 20 plus the curve value, and the
+    // A day under the goal is lost; each customer who left costs 20 plus the curve value, and the
     // second day's stats count only that day's bread.
     [Fact]
     public void LostDayPaysForLeftCustomersAndCountsOnlyItsOwnBread()

@@ -9,7 +9,7 @@ public class LevelTests
 {
     static AudioSource Clips => Game.Field<AudioSource>(AudioManager.instance, "clipSource");
 
-    // J11: blocks play in order, a letter a frame beside the character (the mask where none); after the last the level loads.
+    // Blocks play in order, a letter a frame beside the character (the mask where none); after the last the level loads.
     [Fact]
     public void DialoguePlaysItsBlocksInOrderThenLoadsTheLevel()
     {
@@ -30,7 +30,7 @@ public class LevelTests
         Assert.Equal("Level", Engine.scene);
     }
 
-    // J12: the level clears its counters, runs time and plays its music; the difficulty and goal come from the curves.
+    // The level clears its counters, runs time and plays its music; the difficulty and goal come from the curves.
     [Fact]
     public void LevelStartsFromTheCurvesWithClearedCounters()
     {
@@ -48,7 +48,7 @@ public class LevelTests
         Assert.Equal((10f, 350, 385), (difficulty.value, difficulty.scoreClear, difficulty.maxScoreClear));
     }
 
-    // J13: the oven opens every 4 s less the difficulty's 10 %; its event puts out bread or, about one time in five, a utensil in the circle.
+    // The oven opens every 4 s less the difficulty's 10 %; its event puts out bread or, about one time in five, a utensil in the circle.
     [Fact]
     public void OvenPutsOutBreadAndUtensilsInItsCircle()
     {
@@ -66,7 +66,7 @@ public class LevelTests
         Assert.InRange(Object.FindObjectsOfType<UtensilScript>().Length, 40, 90);
     }
 
-    // J14: orders fill the three slots, show their bread, drain patience; a filled order scores and leaves, a customer out of patience leaves and is counted.
+    // Orders fill the three slots, show their bread, drain patience; a filled order scores and leaves, a customer out of patience leaves and is counted.
     [Fact]
     public void CustomersOrderWaitAndLeave()
     {
@@ -96,7 +96,7 @@ public class LevelTests
         Assert.Equal("CustomerLeft", Clips.oneShots.Last().name);
     }
 
-    // J15: bread drifts right, 10 % faster at this difficulty; on a tray of another kind it goes back, on its own kind it is delivered.
+    // Bread drifts right, 10 % faster at this difficulty; on a tray of another kind it goes back, on its own kind it is delivered.
     [Fact]
     public void BreadGoesOnlyOntoATrayOfItsKind()
     {
@@ -118,7 +118,7 @@ public class LevelTests
         Assert.Equal("Served", Clips.oneShots.Last().name);
     }
 
-    // J16: a utensil dropped elsewhere goes back; in the dishwasher it scores and is counted.
+    // A utensil dropped elsewhere goes back; in the dishwasher it scores and is counted.
     [Fact]
     public void UtensilsScoreOnlyInTheDishwasher()
     {
@@ -135,7 +135,7 @@ public class LevelTests
         Assert.Equal("Washed", Clips.oneShots.Last().name);
     }
 
-    // J17: what comes near opens the lid, the lid closes a second later, and what hits the bin is destroyed.
+    // What comes near opens the lid, the lid closes a second later, and what hits the bin is destroyed.
     [Fact]
     public void TrashOpensForWhatComesAndDestroysWhatHits()
     {
@@ -154,7 +154,7 @@ public class LevelTests
         Assert.True(first == null);
     }
 
-    // J18: scored orders charge the meter by 10; at 100 fever doubles the points with its clip and music, drains 3 a second and ends with the level music.
+    // Scored orders charge the meter by 10; at 100 fever doubles the points with its clip and music, drains 3 a second and ends with the level music.
     [Fact]
     public void FeverDoublesPointsUntilTheMeterDrains()
     {
@@ -185,7 +185,6 @@ public class LevelTests
         Assert.Equal("LevelMusic", AudioManager.instance.CheckBGM().clip.name);
     }
 
-    // J19
     [Fact]
     public void HudFollowsTheGame()
     {
@@ -198,7 +197,6 @@ public class LevelTests
         Assert.Equal(("Points: 123", "Goal: 350"), (Game.Find<TMP_Text>("PointText").text, Game.Find<TMP_Text>("GoalText").text));
     }
 
-    // J21
     [Fact]
     public void EscapePausesAndResumes()
     {
@@ -210,7 +208,7 @@ public class LevelTests
         Assert.Equal((false, 1f), (GameObject.Find("SettingsPanel") != null, Time.timeScale));
     }
 
-    // J22: the tutorial's panels show one at a time with time stopped; after the last the game's UI shows and time runs.
+    // The tutorial's panels show one at a time with time stopped; after the last the game's UI shows and time runs.
     [Fact]
     public void TutorialShowsItsPanelsThenTheGame()
     {

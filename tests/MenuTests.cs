@@ -9,7 +9,7 @@ public class MenuTests
 {
     static string Text(string name) => Game.Find<TMP_Text>(name).text;
 
-    // J1: each persistent manager comes up once, survives scene loads, and its menu copy destroys itself.
+    // Each persistent manager comes up once, survives scene loads, and its menu copy destroys itself.
     [Fact]
     public void MenuComesUpWithItsManagersOnceAndItsMusic()
     {
@@ -28,7 +28,7 @@ public class MenuTests
         Assert.All(managers, manager => Assert.Single(Object.FindObjectsOfType<MonoBehaviour>(), b => b.GetType() == manager.GetType()));
     }
 
-    // J2: Play goes on only with a saved name and a non-zero tutorial score; otherwise it asks for a name.
+    // Play goes on only with a saved name and a non-zero tutorial score; otherwise it asks for a name.
     [Fact]
     public void PlayNeedsANameAndATutorialScore()
     {
@@ -46,7 +46,7 @@ public class MenuTests
         Assert.Equal("LevelSelect", Engine.scene);
     }
 
-    // J3: an empty name does nothing; a name starts a new game and hides the field and its button.
+    // An empty name does nothing; a name starts a new game and hides the field and its button.
     [Fact]
     public void NameStartsANewGame()
     {
@@ -68,7 +68,6 @@ public class MenuTests
         Assert.Null(GameObject.Find("OKButton"));
     }
 
-    // J5
     [Fact]
     public void StatsPanelShowsTheNameAndLifetimeTotals()
     {
@@ -83,7 +82,7 @@ public class MenuTests
             new[] { "NameText", "PointStat", "BreadStat", "ToolStat", "CustomerStat" }.Select(Text));
     }
 
-    // J6: an icon unlocks once its ticked condition is met by the lifetime stats; hovering shows its text.
+    // An icon unlocks once its ticked condition is met by the lifetime stats; hovering shows its text.
     [Fact]
     public void AchievementsUnlockFromTheLifetimeStats()
     {
@@ -100,7 +99,6 @@ public class MenuTests
         Assert.Equal("Serve 10 bread.", Text("AchievementText"));
     }
 
-    // J7
     [Fact]
     public void DescriptionShowsOnPressAndLabelsGetTheirText()
     {
@@ -110,7 +108,7 @@ public class MenuTests
         Assert.Equal("Welcome to the bakery!", Text("Title"));
     }
 
-    // J8: the dropdown lists the modes at the current refresh rate with the current one chosen; a pick sets the screen.
+    // The dropdown lists the modes at the current refresh rate with the current one chosen; a pick sets the screen.
     [Fact]
     public void ResolutionDropdownListsAndSetsModes()
     {
@@ -124,7 +122,7 @@ public class MenuTests
         Assert.Equal((2560, 1440), (Screen.width, Screen.height));
     }
 
-    // J9: OpenPanel shows only its own panel; a type with no panel leaves all closed.
+    // OpenPanel shows only its own panel; a type with no panel leaves all closed.
     [Fact]
     public void PanelsOpenAndClose()
     {
@@ -147,7 +145,7 @@ public class MenuTests
         Assert.Equal("---", Open());
     }
 
-    // J10: a level button opens with the level before it; the chapter only when all five of its levels are done, not four.
+    // A level button opens with the level before it; the chapter only when all five of its levels are done, not four.
     [Fact]
     public void LevelSelectUnlocksByScores()
     {
@@ -167,7 +165,7 @@ public class MenuTests
         Assert.True(Scenes.Chapter1Complete.enabled);
     }
 
-    // J23: effects, clips and one-shots play through their sources; pause and stop work.
+    // Effects, clips and one-shots play through their sources; pause and stop work.
     [Fact]
     public void SoundsPlayThroughTheThreeSources()
     {
@@ -197,7 +195,6 @@ public class MenuTests
         Assert.Equal(("MenuMusic", true), (music.clip.name, music.isPlaying));
     }
 
-    // J24
     [Fact]
     public void BackgroundFillsTheCameraView()
     {

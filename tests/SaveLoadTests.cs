@@ -4,7 +4,7 @@ using Xunit;
 
 public class SaveLoadTests
 {
-    // J4: a save, then a load in a new run, gives every saved value back to fresh objects.
+    // A save, then a load in a new run, gives every saved value back to fresh objects.
     [Fact]
     public void SavedGameComesBackInANewRun()
     {
